@@ -71,8 +71,11 @@ void Tap()
         var there = GameObject.scene.Where(g => g != knife && g.activeSelf && g.transform.parent == circle.transform
             && (g.transform.eulerAngles.z < 10 || g.transform.eulerAngles.z > 350)).ToList();
         there.FindAll(g => g.tag == "coin").ForEach(c => knife.SendMessage("OnTriggerEnter2D", c.GetComponent<BoxCollider2D>()));
-        var hit = there.Find(g => g.tag != "coin") ?? circle;
-        knife.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = hit });
-        hit.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = knife });
+        // a knife knocked off still moves up, onto the circle
+        foreach (var hit in new[] { there.Find(g => g.tag != "coin"), circle }.Where(g => g))
+        {
+            knife.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = hit });
+            hit.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = knife });
+        }
     }
 }

@@ -26,7 +26,7 @@ public class CircleController : MonoBehaviour
     }
     private void OnCollisionEnter2D(Collision2D coll)
     {
-        if (coll.gameObject.tag == "knife")
+        if (coll.gameObject.tag == "knife" && GameManager.instance.gameState == GameState.ingame)
         {
             count--;
             tmp.SetText(count.ToString());
