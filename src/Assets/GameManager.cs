@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using TMPro;
-using Unity.Collections.LowLevel.Unsafe;
 using UnityEngine;
 public enum GameState
 {
